@@ -180,19 +180,19 @@ namespace DirectScan
             if (myCard != null)
             {
                 // Use PCIAC5_READ_POINTS to read the state of all points on Bus 0
-                status = myCard.ReadPoints(PCIAC5_Card.eBusNumber.Bus0, ref pointBitMask0);
+                status = myCard.ReadPoints(PCIAC5_Card.eBusNumber.PCIAC5Bus0, ref pointBitMask0);
                 if (status == true)
                 {
                     // Use PCIAC5_READ_POINTS to read the state of all points on Bus 1
-                    status = myCard.ReadPoints(PCIAC5_Card.eBusNumber.Bus1, ref pointBitMask1);
+                    status = myCard.ReadPoints(PCIAC5_Card.eBusNumber.PCIAC5Bus1, ref pointBitMask1);
                     if (status == true)
                     {
                         // Use PCIAC5_READ_CONFIG to read the configuration of all points on Bus 0
-                        status = myCard.ReadConfig(PCIAC5_Card.eBusNumber.Bus0, ref directionBitMask0);
+                        status = myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, ref directionBitMask0);
                         if (status == true)
                         {
                             // Use PCIAC5_READ_CONFIG to read the configuration of all points on Bus 1
-                            status = myCard.ReadConfig(PCIAC5_Card.eBusNumber.Bus1, ref directionBitMask1);
+                            status = myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, ref directionBitMask1);
                             if (status == true)
                             {
                                 for (int pointNumber = 0; pointNumber < 24; pointNumber++)
@@ -280,8 +280,8 @@ namespace DirectScan
             uint confBits0 = 0, confBits1 = 0;
 
             // Use PCIAC5_READ_CONFIG to read the configuration of all points
-            myCard.ReadConfig(PCIAC5_Card.eBusNumber.Bus0, ref configBitMask0);
-            myCard.ReadConfig(PCIAC5_Card.eBusNumber.Bus1, ref configBitMask1);
+            myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, ref configBitMask0);
+            myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, ref configBitMask1);
 
             // Modify local copy of configuration based on selected points
             for (pointNumber = 0; pointNumber < 24; pointNumber++)
@@ -303,12 +303,12 @@ namespace DirectScan
             if (confBits0 != 0)
             {
                 // Use PCIAC5_WRITE_CONFIG to write the configuration of the selected points
-                myCard.WriteConfig(PCIAC5_Card.eBusNumber.Bus0, (configBitMask0 | confBits0));
+                myCard.WriteConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, (configBitMask0 | confBits0));
             }
             if (confBits1 != 0)
             {
                 // Use PCIAC5_WRITE_CONFIG to write the configuration of the selected points
-                myCard.WriteConfig(PCIAC5_Card.eBusNumber.Bus1, (configBitMask1 | confBits1));
+                myCard.WriteConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, (configBitMask1 | confBits1));
             }
         }
 
@@ -324,8 +324,8 @@ namespace DirectScan
             uint confBits0 = 0, confBits1 = 0;
 
             // Use PCIAC5_READ_CONFIG to read the configuration of all points
-            myCard.ReadConfig(PCIAC5_Card.eBusNumber.Bus0, ref configBitMask0);
-            myCard.ReadConfig(PCIAC5_Card.eBusNumber.Bus1, ref configBitMask1);
+            myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, ref configBitMask0);
+            myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, ref configBitMask1);
 
             // Modify local copy of configuration based on selected points
             for (pointNumber = 0; pointNumber < 24; pointNumber++)
@@ -346,12 +346,12 @@ namespace DirectScan
             if (confBits0 != 0)
             {
                 // Use PCIAC5_WRITE_CONFIG to write the configuration of the selected points
-                myCard.WriteConfig(PCIAC5_Card.eBusNumber.Bus0, (configBitMask0 & ~confBits0));
+                myCard.WriteConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, (configBitMask0 & ~confBits0));
             }
             if (confBits1 != 0)
             {
                 // Use PCIAC5_WRITE_CONFIG to write the configuration of the selected points
-                myCard.WriteConfig(PCIAC5_Card.eBusNumber.Bus1, (configBitMask1 & ~confBits1));
+                myCard.WriteConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, (configBitMask1 & ~confBits1));
             }
         }
 
@@ -384,12 +384,12 @@ namespace DirectScan
             if (confBits0 != 0)
             {
                 // Use PCIAC5_MUST_ON_MUST_OFF to turn selected outputs off
-                myCard.MustOnMustOff(PCIAC5_Card.eBusNumber.Bus0, 0x00000000, confBits0);
+                myCard.MustOnMustOff(PCIAC5_Card.eBusNumber.PCIAC5Bus0, 0x00000000, confBits0);
             }
             if (confBits1 != 0)
             {
                 // Use PCIAC5_MUST_ON_MUST_OFF to turn selected outputs off
-                myCard.MustOnMustOff(PCIAC5_Card.eBusNumber.Bus1, 0x00000000, confBits1);
+                myCard.MustOnMustOff(PCIAC5_Card.eBusNumber.PCIAC5Bus1, 0x00000000, confBits1);
             }
         }
 
@@ -421,12 +421,12 @@ namespace DirectScan
             if (confBits0 != 0)
             {
                 // Use PCIAC5_MUST_ON_MUST_OFF to turn selected outputs on
-                myCard.MustOnMustOff(PCIAC5_Card.eBusNumber.Bus0, confBits0, 0x00000000);
+                myCard.MustOnMustOff(PCIAC5_Card.eBusNumber.PCIAC5Bus0, confBits0, 0x00000000);
             }
             if (confBits1 != 0)
             {
                 // Use PCIAC5_MUST_ON_MUST_OFF to turn selected outputs on
-                myCard.MustOnMustOff(PCIAC5_Card.eBusNumber.Bus1, confBits1, 0x00000000);
+                myCard.MustOnMustOff(PCIAC5_Card.eBusNumber.PCIAC5Bus1, confBits1, 0x00000000);
             }
         }
 
