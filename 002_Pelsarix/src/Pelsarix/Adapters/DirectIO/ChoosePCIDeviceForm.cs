@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Pelsarix.Adapters.DirectIO
@@ -18,7 +17,6 @@ namespace Pelsarix.Adapters.DirectIO
         /// </summary>
         public uint selectedDeviceIndex;
 
-        private IContainer components;
         private Label lblDevices;
         private ListBox lstDevices;
         private Button btnOK;
@@ -58,19 +56,6 @@ namespace Pelsarix.Adapters.DirectIO
         {
             deviceSelected = false;
             this.DialogResult = DialogResult.Cancel;
-        }
-
-        /// <summary>
-        /// Clean up any resources being used.
-        /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         #region Windows Form Designer generated code

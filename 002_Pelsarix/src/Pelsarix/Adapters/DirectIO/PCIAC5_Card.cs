@@ -1282,8 +1282,8 @@ namespace Pelsarix.Adapters.DirectIO
                     // if the data was retrieved without errors
                     if (uiOperationStatus == (uint)wdc_err.WD_STATUS_SUCCESS)
                     {
-                        // invert since tri-state outputs are inverted and coerce to boolean
-                        bState = (~u32UnsignedData & (0x1 << i32PointNumber)) == 0 ? false : true;
+                        // the word is already inverted to logical states, so coerce the bit to boolean
+                        bState = (u32UnsignedData & (0x1 << i32PointNumber)) == 0 ? false : true;
 
                         // if we are in debug mode
                         if (this._InDebugMode)
