@@ -11,8 +11,16 @@ namespace DirectScan.Tests
 
         private static PCIAC5_Card OpenCard(uint config0, uint config1)
         {
-            // Every point is made an output and switched off before the configuration is set.
             PCIAC5_Card card = PCIAC5_CardList.TheCardList.GetCard(0);
+            Reset(card, config0, config1);
+            return card;
+        }
+
+        /// <summary>
+        /// Switches every point of the card off, then sets the configuration of both buses.
+        /// </summary>
+        internal static void Reset(PCIAC5_Card card, uint config0, uint config1)
+        {
             foreach (PCIAC5_Card.eBusNumber bus in new[] { Bus0, Bus1 })
             {
                 Assert.True(card.WriteConfig(bus, 0x00FFFFFFu));
@@ -20,10 +28,9 @@ namespace DirectScan.Tests
             }
             Assert.True(card.WriteConfig(Bus0, config0));
             Assert.True(card.WriteConfig(Bus1, config1));
-            return card;
         }
 
-        private static uint Points(PCIAC5_Card card, PCIAC5_Card.eBusNumber bus)
+        internal static uint Points(PCIAC5_Card card, PCIAC5_Card.eBusNumber bus)
         {
             uint points = 0;
             Assert.True(card.ReadPoints(bus, ref points));
