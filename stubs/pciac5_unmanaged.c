@@ -40,14 +40,11 @@ void *O22Pciac5_Open(int cardIndex)
 {
     if (!initialized)
     {
+        /* The configuration registers start at 0 (all points inputs); the states registers start
+           at all ones, which the library inverts: all points off. */
         for (int i = 0; i < MAX_CARDS; i++)
-        {
             for (int bus = 0; bus < BUS_COUNT; bus++)
-            {
-                cards[i].config[bus] = 0;            /* all points inputs */
-                cards[i].states[bus] = 0xFFFFFFFFu;  /* inverted by the library: all points off */
-            }
-        }
+                cards[i].states[bus] = 0xFFFFFFFFu;
         initialized = 1;
     }
     if (cardIndex < 0 || cardIndex >= O22Pciac5_CountCards())

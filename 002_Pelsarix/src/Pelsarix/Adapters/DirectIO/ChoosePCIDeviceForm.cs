@@ -52,12 +52,6 @@ namespace Pelsarix.Adapters.DirectIO
             this.DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            deviceSelected = false;
-            this.DialogResult = DialogResult.Cancel;
-        }
-
         #region Windows Form Designer generated code
 
         /// <summary>
@@ -106,7 +100,7 @@ namespace Pelsarix.Adapters.DirectIO
             this.btnCancel.TabIndex = 3;
             this.btnCancel.Text = "Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
-            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             // 
             // ChoosePCIDeviceForm
             // 
