@@ -13,9 +13,7 @@ namespace DirectScan.Tests
             PCIAC5_Card card = PCIAC5_CardList.TheCardList.GetCard(0);
             Assert.NotNull(card);
             Assert.True(card.WriteConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, 0x00A5A5A5u));
-            uint config = 0;
-            Assert.True(card.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, ref config));
-            Assert.Equal(0x00A5A5A5u, config & PCIAC5_Card.PCIAC5LedClearMask);
+            Assert.Equal(0x00A5A5A5u, CardTests.Config(card, PCIAC5_Card.eBusNumber.PCIAC5Bus1));
             card.ReleaseCard();
 
             Assert.Null(PCIAC5_CardList.TheCardList.GetCard(PCIAC5_WDK.PCIAC5_WdkDevice.CardCount));

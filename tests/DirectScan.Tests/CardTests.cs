@@ -37,6 +37,13 @@ namespace DirectScan.Tests
             return points;
         }
 
+        internal static uint Config(PCIAC5_Card card, PCIAC5_Card.eBusNumber bus)
+        {
+            uint config = 0;
+            Assert.True(card.ReadConfig(bus, ref config));
+            return config & PCIAC5_Card.PCIAC5LedClearMask;
+        }
+
         [Fact]
         public void ConfigurationReadsBackInTheOtherFormAndShortArraysAreRefused()
         {
@@ -53,18 +60,14 @@ namespace DirectScan.Tests
             outputs = new bool[24];
             outputs[3] = true;
             Assert.True(card.WriteConfig(Bus0, outputs));
-            uint config = 0;
-            Assert.True(card.ReadConfig(Bus0, ref config));
-            Assert.Equal(0x00000008u, config & PCIAC5_Card.PCIAC5LedClearMask);
+            Assert.Equal(0x00000008u, Config(card, Bus0));
 
             Assert.False(card.WriteConfig(Bus0, new bool[23]));
             Assert.Equal("WriteConfig: The array parameter must have at least 24 elements", card.lastError);
             bool[] shortArray = new bool[23];
             Assert.False(card.ReadConfig(Bus0, ref shortArray));
             Assert.Equal("ReadConfig: The array parameter must have at least 24 elements", card.lastError);
-            config = 0;
-            Assert.True(card.ReadConfig(Bus0, ref config));
-            Assert.Equal(0x00000008u, config & PCIAC5_Card.PCIAC5LedClearMask);
+            Assert.Equal(0x00000008u, Config(card, Bus0));
             card.ReleaseCard();
         }
 
@@ -174,9 +177,7 @@ namespace DirectScan.Tests
             bool[] outputs = new bool[24];
             outputs[8] = true;
             Assert.True(card.WriteConfig(Bus0, outputs));
-            uint config = 0;
-            Assert.True(card.ReadConfig(Bus1, ref config));
-            Assert.Equal(0x000000FFu, config & PCIAC5_Card.PCIAC5LedClearMask);
+            Assert.Equal(0x000000FFu, Config(card, Bus1));
 
             Assert.True(card.WritePoints(Bus1, 0x00000011u));
             Assert.True(card.MustOnMustOff(Bus1, 0x00000002u, 0x00000001u));

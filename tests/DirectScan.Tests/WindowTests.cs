@@ -51,13 +51,6 @@ namespace DirectScan.Tests
             }
         }
 
-        private static uint Config(PCIAC5_Card card, PCIAC5_Card.eBusNumber bus)
-        {
-            uint config = 0;
-            Assert.True(card.ReadConfig(bus, ref config));
-            return config & PCIAC5_Card.PCIAC5LedClearMask;
-        }
-
         private static void AssertButtonsAtStart(Form window)
         {
             Assert.True(window.Controls["btnOpen"].Enabled);
@@ -159,8 +152,8 @@ namespace DirectScan.Tests
             Check(window, 0, 4);
             Check(window, 1);
             Click(window, "btnConfigOutput");
-            Assert.Equal(0x00000013u, Config(window.myCard, Bus0));
-            Assert.Equal(0x0000000Fu, Config(window.myCard, Bus1));
+            Assert.Equal(0x00000013u, CardTests.Config(window.myCard, Bus0));
+            Assert.Equal(0x0000000Fu, CardTests.Config(window.myCard, Bus1));
             uint leds = 0;
             Assert.True(window.myCard.ReadLEDs(Bus1, ref leds));
             Assert.Equal(PCIAC5_Card.PCIAC5LedAllOffMask, leds);
@@ -168,8 +161,8 @@ namespace DirectScan.Tests
             Check(window, 0, 0);
             Check(window, 1, 2);
             Click(window, "btnConfigInput");
-            Assert.Equal(0x00000012u, Config(window.myCard, Bus0));
-            Assert.Equal(0x0000000Bu, Config(window.myCard, Bus1));
+            Assert.Equal(0x00000012u, CardTests.Config(window.myCard, Bus0));
+            Assert.Equal(0x0000000Bu, CardTests.Config(window.myCard, Bus1));
             Click(window, "btnClose");
             window.Dispose();
         }
