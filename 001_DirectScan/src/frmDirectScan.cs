@@ -280,8 +280,8 @@ namespace DirectScan
             uint confBits0 = 0, confBits1 = 0;
 
             // Use PCIAC5_READ_CONFIG to read the configuration of all points
-            myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, ref configBitMask0);
-            myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, ref configBitMask1);
+            bool status0 = myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, ref configBitMask0);
+            bool status1 = myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, ref configBitMask1);
 
             // Modify local copy of configuration based on selected points
             for (pointNumber = 0; pointNumber < 24; pointNumber++)
@@ -299,13 +299,13 @@ namespace DirectScan
                 }
             }
 
-            // A bus with no point checked is not written at all.
-            if (confBits0 != 0)
+            // A bus with no point checked, or whose configuration could not be read, is not written.
+            if (status0 && confBits0 != 0)
             {
                 // Use PCIAC5_WRITE_CONFIG to write the configuration of the selected points
                 myCard.WriteConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, (configBitMask0 | confBits0));
             }
-            if (confBits1 != 0)
+            if (status1 && confBits1 != 0)
             {
                 // Use PCIAC5_WRITE_CONFIG to write the configuration of the selected points
                 myCard.WriteConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, (configBitMask1 | confBits1));
@@ -324,8 +324,8 @@ namespace DirectScan
             uint confBits0 = 0, confBits1 = 0;
 
             // Use PCIAC5_READ_CONFIG to read the configuration of all points
-            myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, ref configBitMask0);
-            myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, ref configBitMask1);
+            bool status0 = myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, ref configBitMask0);
+            bool status1 = myCard.ReadConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, ref configBitMask1);
 
             // Modify local copy of configuration based on selected points
             for (pointNumber = 0; pointNumber < 24; pointNumber++)
@@ -343,12 +343,12 @@ namespace DirectScan
                 }
             }
 
-            if (confBits0 != 0)
+            if (status0 && confBits0 != 0)
             {
                 // Use PCIAC5_WRITE_CONFIG to write the configuration of the selected points
                 myCard.WriteConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus0, (configBitMask0 & ~confBits0));
             }
-            if (confBits1 != 0)
+            if (status1 && confBits1 != 0)
             {
                 // Use PCIAC5_WRITE_CONFIG to write the configuration of the selected points
                 myCard.WriteConfig(PCIAC5_Card.eBusNumber.PCIAC5Bus1, (configBitMask1 & ~confBits1));
