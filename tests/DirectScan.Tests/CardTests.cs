@@ -177,6 +177,7 @@ namespace DirectScan.Tests
             bool[] outputs = new bool[24];
             outputs[8] = true;
             Assert.True(card.WriteConfig(Bus0, outputs));
+            Assert.Equal(0u, Points(card, Bus0));
             Assert.Equal(0x000000FFu, Config(card, Bus1));
 
             Assert.True(card.WritePoints(Bus1, 0x00000011u));

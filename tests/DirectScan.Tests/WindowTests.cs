@@ -146,17 +146,16 @@ namespace DirectScan.Tests
         public void ConfigureChangesOnlyTheCheckedPointsAndWritesNoBusWithNothingChecked()
         {
             frmDirectScan window = OpenWindow(0x00000003, 0x0000000F);
-            // A configuration write ends with the LED bits cleared, so LEDs left set show that
-            // bus 1 was not written.
-            Assert.True(window.myCard.WriteLEDs(Bus1, PCIAC5_Card.PCIAC5LedAllOffMask));
+            // A configuration write sets the LED bits 30 and 31, so a word without them shows
+            // that bus 1 was not written.
+            window.myCard.m_Device.WriteConfiguration(1, 0x0000000F);
             Check(window, 0, 4);
             Check(window, 1);
             Click(window, "btnConfigOutput");
             Assert.Equal(0x00000013u, CardTests.Config(window.myCard, Bus0));
-            Assert.Equal(0x0000000Fu, CardTests.Config(window.myCard, Bus1));
-            uint leds = 0;
-            Assert.True(window.myCard.ReadLEDs(Bus1, ref leds));
-            Assert.Equal(PCIAC5_Card.PCIAC5LedAllOffMask, leds);
+            uint config = 0;
+            Assert.True(window.myCard.ReadConfig(Bus1, ref config));
+            Assert.Equal(0x0000000Fu, config);
 
             Check(window, 0, 0);
             Check(window, 1, 2);

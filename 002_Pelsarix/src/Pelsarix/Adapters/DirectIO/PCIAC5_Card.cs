@@ -359,29 +359,33 @@ namespace Pelsarix.Adapters.DirectIO
                 // The PCI-AC5 driver will handle any invalid BusNumber values properly.
                 this.m_Device.WriteConfiguration((uint)BusNumber, u32ConfigData);
 
-                // get data register contents
-                uint uiOperationStatus;
-                uint u32UnsignedData = 0;
-                uiOperationStatus = this.ReadFromDataRegister(BusNumber, ref u32UnsignedData);
-
-                // if the data was retrieved without errors
-                if (uiOperationStatus == (uint)wdc_err.WD_STATUS_SUCCESS)
+                // The LEDs are only flashed in debug mode.
+                if (this._InDebugMode)
                 {
-                    // attempt to flash the write LED
-                    uiOperationStatus = this.FlashLED(BusNumber, PCIAC5_Card.PCIAC5LedWriteOnMask, u32UnsignedData);
+                    // get data register contents
+                    uint uiOperationStatus;
+                    uint u32UnsignedData = 0;
+                    uiOperationStatus = this.ReadFromDataRegister(BusNumber, ref u32UnsignedData);
 
-                    // if the LED could not be flashed
-                    if (uiOperationStatus != (uint)wdc_err.WD_STATUS_SUCCESS)
+                    // if the data was retrieved without errors
+                    if (uiOperationStatus == (uint)wdc_err.WD_STATUS_SUCCESS)
+                    {
+                        // attempt to flash the write LED
+                        uiOperationStatus = this.FlashLED(BusNumber, PCIAC5_Card.PCIAC5LedWriteOnMask, u32UnsignedData);
+
+                        // if the LED could not be flashed
+                        if (uiOperationStatus != (uint)wdc_err.WD_STATUS_SUCCESS)
+                        {
+                            // Only recorded; the configuration was already written.
+                            this.lastError = string.Format("WriteConfig: Could not flash Debug LED: {0}", uiOperationStatus);
+                        }
+                    }
+                    // if there is a problem getting the data register contents
+                    else
                     {
                         // Only recorded; the configuration was already written.
-                        this.lastError = string.Format("WriteConfig: Could not flash Debug LED: {0}", uiOperationStatus);
+                        this.lastError = string.Format("WriteConfig: Could not read from Data register: {0}", uiOperationStatus);
                     }
-                }
-                // if there is a problem getting the data register contents
-                else
-                {
-                    // Only recorded; the configuration was already written.
-                    this.lastError = string.Format("WriteConfig: Could not read from Data register: {0}", uiOperationStatus);
                 }
 
                 // return success even if there is a problem with the debug LEDs
@@ -468,11 +472,11 @@ namespace Pelsarix.Adapters.DirectIO
                     // write.
                     if (this._InDebugMode)
                     {
-                        // For debug mode, we need to get the active Configuration data for the card.
+                        // For debug mode, we need to get the data register contents, so the flash keeps the points as they are.
                         // The returned u32 size is the same size as our command u32 size (32 bits).
                         // We only use the lowest 24 bits of the returned u32.
                         // Also, the board echoes the Configuration information when we actually read the state of the card.
-                        this.m_Device.ReadStates((uint)BusNumber, out u32UnsignedConfig);
+                        this.ReadFromDataRegister(BusNumber, ref u32UnsignedConfig);
 
                         // The status is not checked here, so a flash failure never changes the
                         // return value of this overload.
@@ -2246,17 +2250,18 @@ namespace Pelsarix.Adapters.DirectIO
 				}
 				
 				// Create an EventLog instance and assign its source.
-				System.Diagnostics.EventLog TheEventLog = new System.Diagnostics.EventLog("Application");
+				using (System.Diagnostics.EventLog TheEventLog = new System.Diagnostics.EventLog("Application"))
+				{
+					// If reading the version failed, _AssemblyVersion is null and the concatenation
+					// leaves an empty version: "[DLL Version ] ...".
+					string Message = "[DLL Version " + this._AssemblyVersion + "] " + sMessage;
 
-				// If reading the version failed, _AssemblyVersion is null and the concatenation
-				// leaves an empty version: "[DLL Version ] ...".
-				string Message = "[DLL Version " + this._AssemblyVersion + "] " + sMessage;
-
-				// Set the source of the log
-				TheEventLog.Source = EventSource;
+					// Set the source of the log
+					TheEventLog.Source = EventSource;
 	
-				// Write the entry
-				TheEventLog.WriteEntry(Message);
+					// Write the entry
+					TheEventLog.WriteEntry(Message);
+				}
 			}
 			catch
 			{}

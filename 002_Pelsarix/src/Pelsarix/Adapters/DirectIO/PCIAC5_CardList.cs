@@ -140,18 +140,19 @@ namespace Pelsarix.Adapters.DirectIO
         {
             // A new form is created for each call. It blocks the calling thread until the user
             // closes it.
-            ChoosePCIDeviceForm Form = new ChoosePCIDeviceForm();
-
-            // ShowDialog is modal, so the check below only runs after the dialog has been closed.
-            Form.ShowDialog();
-
-            // False when the dialog was closed without a selection, and then null is returned
-            // without opening a card.
-            if (Form.deviceSelected)
+            using (ChoosePCIDeviceForm Form = new ChoosePCIDeviceForm())
             {
-                // The selected index is cast to int and opened through GetCard, so the failure
-                // behavior is the same as GetCard.
-                return this.GetCard((int)Form.selectedDeviceIndex);
+                // ShowDialog is modal, so the check below only runs after the dialog has been closed.
+                Form.ShowDialog();
+
+                // False when the dialog was closed without a selection, and then null is returned
+                // without opening a card.
+                if (Form.deviceSelected)
+                {
+                    // The selected index is cast to int and opened through GetCard, so the failure
+                    // behavior is the same as GetCard.
+                    return this.GetCard((int)Form.selectedDeviceIndex);
+                }
             }
 
             // This null only means no device was selected. A failed open returns null from GetCard
@@ -182,17 +183,18 @@ namespace Pelsarix.Adapters.DirectIO
 
 
             // The dialog blocks the calling thread until it is closed.
-            ChoosePCIDeviceForm Form = new ChoosePCIDeviceForm();
-
-            // ShowDialog is modal, so the result below is only read after the dialog has been
-            // closed.
-            Form.ShowDialog();
-
-            // Without a selection, result stays -1.
-            if (Form.deviceSelected)
+            using (ChoosePCIDeviceForm Form = new ChoosePCIDeviceForm())
             {
-                // The index is only returned, not opened. Pass it to GetCard to get a card object.
-                result = (int)Form.selectedDeviceIndex;
+                // ShowDialog is modal, so the result below is only read after the dialog has been
+                // closed.
+                Form.ShowDialog();
+
+                // Without a selection, result stays -1.
+                if (Form.deviceSelected)
+                {
+                    // The index is only returned, not opened. Pass it to GetCard to get a card object.
+                    result = (int)Form.selectedDeviceIndex;
+                }
             }
             // Either -1 or the index chosen in the dialog.
             return result;
@@ -221,17 +223,18 @@ namespace Pelsarix.Adapters.DirectIO
 				}
 				
 				// Create an EventLog instance and assign its source.
-				System.Diagnostics.EventLog TheEventLog = new System.Diagnostics.EventLog("Application");
+				using (System.Diagnostics.EventLog TheEventLog = new System.Diagnostics.EventLog("Application"))
+				{
+					// If reading the version failed, _AssemblyVersion is null and the concatenation
+					// leaves an empty version.
+					string Message = "[DLL Version " + this._AssemblyVersion + "] " + sMessage;
 
-				// If reading the version failed, _AssemblyVersion is null and the concatenation
-				// leaves an empty version.
-				string Message = "[DLL Version " + this._AssemblyVersion + "] " + sMessage;
-
-				// Set the source of the log
-				TheEventLog.Source = EventSource;
+					// Set the source of the log
+					TheEventLog.Source = EventSource;
 	
-				// Write the entry
-				TheEventLog.WriteEntry(Message);
+					// Write the entry
+					TheEventLog.WriteEntry(Message);
+				}
 			}
 			catch
 			{}
