@@ -135,7 +135,7 @@ namespace Pelsarix.Adapters.DirectIO
                 // The Bus Number parameter value could be any uint32. In this case, it can only be 0 or 1.
                 // This mimimizes the risk of a buffer overflow.
                 // The PCIAC5 driver will handle any invalid BusNumber values properly.
-                uint BusNum = (uint)Math.Min((uint)BusNumber, 1);
+                uint BusNum = Math.Min((uint)BusNumber, 1);
                 // This holds the raw configuration word. In debug mode it is later reused to hold
                 // the data register contents.
                 uint u32UnsignedConfig;
@@ -144,7 +144,7 @@ namespace Pelsarix.Adapters.DirectIO
                 this.m_Device.ReadConfiguration(BusNum,out u32UnsignedConfig);
 
                 // The whole 32-bit word is returned, including bits 24-31, without masking.
-                u32ConfigData = (uint)u32UnsignedConfig;
+                u32ConfigData = u32UnsignedConfig;
 
                 // if we are in debug mode
                 if (this._InDebugMode)
@@ -446,9 +446,9 @@ namespace Pelsarix.Adapters.DirectIO
                 {
                     // Starting from the LED bits (0xC0000000) means every configuration written
                     // from an array has bits 30 and 31 set.
-                    u32UnsignedConfig = (uint)PCIAC5_Card.PCIAC5LedAllOffMask;
+                    u32UnsignedConfig = PCIAC5_Card.PCIAC5LedAllOffMask;
                     // Only elements 0-23 are used; any extra elements are ignored.
-                    for (int i = 0; i < (int)24; i++)
+                    for (int i = 0; i < 24; i++)
                     {
                         // A true element sets its bit. For example, elements 0 and 3 true give
                         // 0xC0000009.
@@ -557,7 +557,7 @@ namespace Pelsarix.Adapters.DirectIO
                 {
                     // The LED bits and bits 24-29 are removed. For example, 0xC0000012 becomes
                     // 0x00000012.
-                    u32PointData = (uint)u32UnsignedData & PCIAC5_Card.PCIAC5LedClearMask;
+                    u32PointData = u32UnsignedData & PCIAC5_Card.PCIAC5LedClearMask;
 
                     // if we are in debug mode
                     if (this._InDebugMode)
@@ -762,7 +762,7 @@ namespace Pelsarix.Adapters.DirectIO
                     // The current LED bits (30, 31) are ORed into the caller's word. Caller bits
                     // 0-29 pass through unchanged. For example, caller 0x00000003 with current
                     // 0xC0000000 gives 0xC0000003.
-                    u32PointData |= (uint)u32UnsignedData & PCIAC5_Card.PCIAC5LedAllOffMask;
+                    u32PointData |= u32UnsignedData & PCIAC5_Card.PCIAC5LedAllOffMask;
 
                     // if we are in debug mode
                     if (this._InDebugMode)
@@ -851,7 +851,7 @@ namespace Pelsarix.Adapters.DirectIO
             bool retVal = false;
             // Starts as a non-success value, so a status is never mistaken for success before a
             // hardware step has set it.
-            uint uiOperationStatus = (uint)wdc_err.WD_STATUS_SUCCESS + 10000;
+            uint uiOperationStatus = (uint)wdc_err.WD_NO_DEVICE_OBJECT;
 
             // If the class object had initialized without error...
             if (this._Initialized)
@@ -877,10 +877,10 @@ namespace Pelsarix.Adapters.DirectIO
                     if (uiOperationStatus == (uint)wdc_err.WD_STATUS_SUCCESS)
                     {
                         // initialize to labels for 1 bits
-                        u32UnsignedData = (uint)u32UnsignedData & PCIAC5_Card.PCIAC5LedAllOffMask;
+                        u32UnsignedData = u32UnsignedData & PCIAC5_Card.PCIAC5LedAllOffMask;
 
                         // OR in the 1 bits for any true elements in the first 24 array elements
-                        for (int i = 0; i < (int)24; i++)
+                        for (int i = 0; i < 24; i++)
                         {
                             // Elements 0-23 map to bits 0-23. Extra elements are ignored.
                             if (baryPointData[i])
@@ -1165,7 +1165,7 @@ namespace Pelsarix.Adapters.DirectIO
                             if (uiOperationStatus == (uint)wdc_err.WD_STATUS_SUCCESS)
                             {
                                 // clear the requested point
-                                u32UnsignedData &= (uint)~u32PointMask;
+                                u32UnsignedData &= ~u32PointMask;
 
                                 // if we are in debug mode
                                 if (this._InDebugMode)
@@ -1495,7 +1495,7 @@ namespace Pelsarix.Adapters.DirectIO
 
 
                     // initialize must on and must off values
-                    for (int i = 0; i < (int)24; i++)
+                    for (int i = 0; i < 24; i++)
                     {
                         // if the element is true, OR the 1 bit in with the other 1 bits already
                         // set for the bit number equal to the element number
@@ -1583,7 +1583,7 @@ namespace Pelsarix.Adapters.DirectIO
                     {
                         // Only bits 30 and 31 are returned. For example, 0x80000012 gives
                         // 0x80000000.
-                        u32LEDData = (uint)u32UnsignedData & PCIAC5_Card.PCIAC5LedAllOffMask;
+                        u32LEDData = u32UnsignedData & PCIAC5_Card.PCIAC5LedAllOffMask;
                         // The read is the only hardware step here, so its success alone decides
                         // the result.
                         retVal = true;
@@ -1668,7 +1668,7 @@ namespace Pelsarix.Adapters.DirectIO
                         // if the data was retrieved without errors
                         if (uiOperationStatus == (uint)wdc_err.WD_STATUS_SUCCESS)
                         {
-                            for (int index = 0; index < (int)2; index++)
+                            for (int index = 0; index < 2; index++)
                             {
                                 if (index == 0)
                                 {
@@ -1881,7 +1881,7 @@ namespace Pelsarix.Adapters.DirectIO
 
                             // for the first two elements in the array, OR in 1 bits for the
                             // LEDs that are true
-                            for (int index = 0; index < (int)2; index++)
+                            for (int index = 0; index < 2; index++)
                             {
                                 // Element 0 sets bit 30, matching element 0 of ReadLEDs.
                                 if (index == 0 && baryLEDData[index] == true)
@@ -2160,9 +2160,8 @@ namespace Pelsarix.Adapters.DirectIO
             // The class works with the bitwise inverse of the device word. For example, raw
             // 0xFFFFFFFA becomes logical 0x00000005.
             uiData = ~RetVal;
-            // Always 0, which equals WD_STATUS_SUCCESS, so callers' failure branches never run
-            // from this method.
-            return 0;
+            // Always WD_STATUS_SUCCESS, so callers' failure branches never run from this method.
+            return (uint)wdc_err.WD_STATUS_SUCCESS;
         }
 
         /// <summary>
@@ -2181,8 +2180,8 @@ namespace Pelsarix.Adapters.DirectIO
             // device word as it was.
             m_Device.WriteStates((uint)BusNumber, ~uiData);
 
-            // Always 0, which equals WD_STATUS_SUCCESS.
-            return 0;
+            // Always WD_STATUS_SUCCESS.
+            return (uint)wdc_err.WD_STATUS_SUCCESS;
         }
 
         /// <summary>
@@ -2211,14 +2210,14 @@ namespace Pelsarix.Adapters.DirectIO
             uiOperationStatus = this.WriteToDataRegister(BusNumber, uiData);
 
             // The second write is skipped if the first one reports failure.
-            if (uiOperationStatus == 0)
+            if (uiOperationStatus == (uint)wdc_err.WD_STATUS_SUCCESS)
             {
                 // sleep for 10 milliseconds to allow LED state to be visible
                 System.Threading.Thread.Sleep(10);
 
                 // Clears bits 30 and 31. For example, 0x80000005 becomes 0x00000005, which is the
                 // AllOn LED value with the same points.
-                uiData &= 0x3FFFFFFF;
+                uiData &= ~PCIAC5_Card.PCIAC5LedAllOffMask;
 
                 // write to data register
                 uiOperationStatus = this.WriteToDataRegister(BusNumber, uiData);
