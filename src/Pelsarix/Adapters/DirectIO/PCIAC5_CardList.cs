@@ -172,14 +172,10 @@ namespace Pelsarix.Adapters.DirectIO
         /// </returns>
         public int GetCardIndexUsingDialog()
         {
-            // The -2 initial value is replaced immediately, so the shown code returns only -1 or a
-            // selected index.
-            int result = -2;
-
             // -2: an error occurred (e.g. driver not installed) 
             // -1: choosing a device was cancelled 
             // >=0: card index used by card list
-            result = -1;
+            int result = -1;
 
 
             // The dialog blocks the calling thread until it is closed.
