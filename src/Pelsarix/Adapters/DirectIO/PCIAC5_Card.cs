@@ -2152,14 +2152,14 @@ namespace Pelsarix.Adapters.DirectIO
         internal uint ReadFromDataRegister(PCIAC5_Card.eBusNumber BusNumber, ref uint uiData)
         {
             // Receives the raw word from the device before it is inverted.
-            uint RetVal;
+            uint u32RawData;
 
             // The bank number reaches the device without clamping.
-            m_Device.ReadStates((uint)BusNumber, out RetVal);
+            m_Device.ReadStates((uint)BusNumber, out u32RawData);
 
             // The class works with the bitwise inverse of the device word. For example, raw
             // 0xFFFFFFFA becomes logical 0x00000005.
-            uiData = ~RetVal;
+            uiData = ~u32RawData;
             // Always WD_STATUS_SUCCESS, so callers' failure branches never run from this method.
             return (uint)wdc_err.WD_STATUS_SUCCESS;
         }
