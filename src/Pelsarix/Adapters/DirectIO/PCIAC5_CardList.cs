@@ -1,6 +1,4 @@
 using System;
-using Pelsarix.Adapters;
-using Pelsarix.Adapters.DirectIO;
 
 namespace Pelsarix.Adapters.DirectIO
 {
