@@ -875,7 +875,7 @@ namespace Pelsarix.Adapters.DirectIO
                     if (uiOperationStatus == (uint)wdc_err.WD_STATUS_SUCCESS)
                     {
                         // initialize to labels for 1 bits
-                        u32UnsignedData = u32UnsignedData & PCIAC5_Card.PCIAC5LedAllOffMask;
+                        u32UnsignedData &= PCIAC5_Card.PCIAC5LedAllOffMask;
 
                         // OR in the 1 bits for any true elements in the first 24 array elements
                         for (int i = 0; i < 24; i++)
